@@ -11,7 +11,11 @@ namespace DraraTro.SilverlightAppDownload.LibTwo
         public UserControlPlugin()
         {
             System.IO.Stream controlResource = GetType().Assembly.GetManifestResourceStream("DraraTro.SilverlightAppDownload.LibTwo.UserControlPlugin.xaml");
-            string xaml = new System.IO.StreamReader(controlResource).ReadToEnd();
+            string xaml;
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(controlResource))
+            {
+                xaml = reader.ReadToEnd();
+            }
             this.InitializeFromXaml(xaml);
         }
     }

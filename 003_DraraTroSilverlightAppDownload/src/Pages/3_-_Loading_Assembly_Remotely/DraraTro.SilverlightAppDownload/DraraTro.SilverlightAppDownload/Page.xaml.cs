@@ -19,6 +19,9 @@ namespace DraraTro.SilverlightAppDownload
             loadPlugins.Click += loadPlugins_Click;
 
             _pluginManager = new PluginManager();
+            _pluginManager.PluginsLoaded += OnPluginsLoaded;
+            _pluginManager.PluginsDownloadFailed += OnPluginsDownloadFailed;
+            _pluginManager.PluginError += OnPluginError;
         }
 
         void loadPlugins_Click(object sender, EventArgs e)
@@ -26,10 +29,6 @@ namespace DraraTro.SilverlightAppDownload
             try
             {
                 statusText.Text = "About to load plugins.";
-
-                _pluginManager.PluginsLoaded += OnPluginsLoaded;
-                _pluginManager.PluginsDownloadFailed += OnPluginsDownloadFailed;
-                _pluginManager.PluginError += OnPluginError;
 
                 _pluginManager.DownloadAndLoadAllPlugins(new DraraTro.SilverlightAppDownload.Common.PluginAssembly("DraraTro.SilverlightAppDownload.LibOne, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", new Uri("DraraTro.SilverlightAppDownload.LibOne.dll", UriKind.Relative)));
 

@@ -19,6 +19,7 @@ namespace DraraTro.SilverlightAppDownload
         public void DownloadAndLoadAllPlugins(PluginAssembly assemblyToLoad)
         {
             _assemblyToLoad = assemblyToLoad;
+            _plugins.Clear();
 
             Downloader downloader = new Downloader();
             downloader.Completed += OnDownloadComplete;

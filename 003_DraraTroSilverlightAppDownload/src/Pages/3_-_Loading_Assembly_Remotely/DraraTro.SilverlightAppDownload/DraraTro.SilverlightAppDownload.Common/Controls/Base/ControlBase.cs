@@ -7,8 +7,10 @@ namespace DraraTro.SilverlightAppDownload.Common.Controls.Base
     {
         protected void LoadXaml(string resourceName)
         {
-            Stream resource = GetType().Assembly.GetManifestResourceStream(resourceName);
-            InitializeFromXaml(new StreamReader(resource).ReadToEnd());
+            using (StreamReader reader = new StreamReader(GetType().Assembly.GetManifestResourceStream(resourceName)))
+            {
+                InitializeFromXaml(reader.ReadToEnd());
+            }
             UpdateLayout();
         }
 
