@@ -12,8 +12,7 @@ namespace System.Windows
 {
     public enum Visibility
     {
-        Visible,
-        Collapsed
+        Visible
     }
 
     public class DependencyProperty
