@@ -112,11 +112,9 @@ namespace System.Windows.Controls
 
     public class Control : FrameworkElement
     {
-        protected FrameworkElement InitializeFromXaml(string xaml)
+        protected void InitializeFromXaml(string xaml)
         {
-            FrameworkElement content = Host.Load(XElement.Parse(xaml), null);
-            ChildElements.Add(content);
-            return content;
+            ChildElements.Add(Host.Load(XElement.Parse(xaml), null));
         }
     }
 }
